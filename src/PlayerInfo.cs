@@ -1,0 +1,9 @@
+public static class PlayerInfo
+{
+    public enum Param
+    {
+        Money,
+        PremiumMoney,
+        CurrentFuel
+    }
+}

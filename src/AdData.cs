@@ -58,10 +58,11 @@ public static class AdData
                 var adRequest = new AdRequest.Builder().Build();
                 BannerView.LoadAd(adRequest);
 
-                // The banner stays hidden until its ad has loaded.
+                // The banner stays hidden until its ad has loaded; the handler shows its own banner.
+                var bannerView = BannerView;
                 BannerView.OnAdLoaded += (sender, args) =>
                 {
-                    BannerView.Show();
+                    bannerView.Show();
                 };
             }
 
@@ -87,11 +88,13 @@ public static class AdData
             if( BannerView != null )
             {
                 BannerView.Hide();
+                BannerView.Destroy();
                 BannerView = null;
             }
 
             if( InterstitialAd != null )
             {
+                InterstitialAd.Destroy();
                 InterstitialAd = null;
             }
         }

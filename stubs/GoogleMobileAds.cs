@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK: nothing is fetched; ads load at once (the banner a moment
-// later, on another thread) and showing one only writes to the console.
+// later, on another thread, unless destroyed by then) and showing one only writes to the console.
 using System;
 using System.Threading.Tasks;
 
@@ -35,6 +35,7 @@ namespace GoogleMobileAds.Api
     {
         public event EventHandler<EventArgs> OnAdLoaded;
         public bool IsShown { get; private set; }
+        public bool IsDestroyed { get; private set; }
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -46,7 +47,7 @@ namespace GoogleMobileAds.Api
             Task.Delay(50).ContinueWith(task =>
             {
                 var handler = OnAdLoaded;
-                if( handler != null )
+                if( handler != null && !IsDestroyed )
                     handler(this, EventArgs.Empty);
             });
         }
@@ -61,6 +62,12 @@ namespace GoogleMobileAds.Api
         {
             IsShown = false;
             Console.WriteLine("Banner hidden");
+        }
+
+        public void Destroy()
+        {
+            IsDestroyed = true;
+            Console.WriteLine("Banner destroyed");
         }
     }
 
@@ -90,6 +97,12 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("Interstitial closed");
             if( OnAdClosed != null )
                 OnAdClosed(this, EventArgs.Empty);
+        }
+
+        public void Destroy()
+        {
+            _loaded = false;
+            Console.WriteLine("Interstitial destroyed");
         }
     }
 }

@@ -51,9 +51,12 @@ public class AdDataTests
     {
         Launch(0);
         var banner = AdData.BannerView;
+        var interstitial = AdData.InterstitialAd;
         AdData.AdReInit(false);
         Assert.Equal(1, PlayerPrefs.GetInt("AdOff", 0));
         Assert.False(banner.IsShown);
+        Assert.True(banner.IsDestroyed);
+        Assert.False(interstitial.IsLoaded());
         Assert.Null(AdData.BannerView);
         Assert.Null(AdData.InterstitialAd);
 
@@ -61,6 +64,15 @@ public class AdDataTests
         Assert.Equal(0, PlayerPrefs.GetInt("AdOff", 1));
         Assert.True(AdData.InterstitialAd.IsLoaded());
         Assert.True(SpinWait.SpinUntil(() => AdData.BannerView.IsShown, 5000));
+
+        // Switched off before its ad has loaded, a banner is destroyed and never shown.
+        AdData.AdReInit(false);
+        AdData.AdReInit(true);
+        banner = AdData.BannerView;
+        AdData.AdReInit(false);
+        Thread.Sleep(200);
+        Assert.True(banner.IsDestroyed);
+        Assert.False(banner.IsShown);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 public static class AdData
 {
     public static InterstitialAd InterstitialAd = null;
-    private static int AdFlag = 0;
+    private static int InterstitialsSinceHouseAd = 0;
     public static BannerView BannerView = null;
     private static bool _loaded = false;
     public static bool IsEnabled;
@@ -105,18 +105,18 @@ public static class AdData
         if( !IsEnabled )
             return;
 
-        // This ad takes priority over the interstitial; AdFlag counts interstitials shown since it
-        // last played.
+        // The house ad takes priority over the interstitial; InterstitialsSinceHouseAd counts
+        // interstitials shown since it last played.
         if( Dordevel.DordevelAds.isAdReady )
         {
             Dordevel.DordevelAds.ShowAd();
-            AdFlag = 0;
+            InterstitialsSinceHouseAd = 0;
         }
         
         else if( InterstitialAd.IsLoaded() )
         {
             InterstitialAd.Show();
-            AdFlag ++;
+            InterstitialsSinceHouseAd ++;
         }
         
     }
